@@ -505,24 +505,24 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page, IRe
                 ddlpracstarttimePmMin.Enabled = true;
                 ddlpracendtimePmHrs.Enabled = true;
                 ddlpracendtimePmMin.Enabled = true;
-                // Setting Items[0].Selected marks the first entry as selected. The AM/PM pickers
+                // SelectedIndex = 0 makes the first entry the only selected one. The AM/PM pickers
                 // ddltheoryendtimeampm and ddlpracendtimeAmPm are not reset here.
-                ddltheoryendtimeamHrs.Items[0].Selected = true;
-                ddltheoryendtimeamMin.Items[0].Selected = true;
-                ddlTheoryEndTimeHrsPm.Items[0].Selected = true;
-                ddlTheoryEndTimeMinPm.Items[0].Selected = true;
-                ddltheoryStartTimeamHrs.Items[0].Selected = true;
-                ddlTheoryStartTimeHrsPm.Items[0].Selected = true;
-                ddlTheoryStartTimeMinPm.Items[0].Selected = true;
-                ddltheoryStartTimeamMin.Items[0].Selected = true;
-                ddlpracendtimeamHrs.Items[0].Selected = true;
-                ddlpracendtimeamMin.Items[0].Selected = true;
-                ddlpracendtimePmHrs.Items[0].Selected = true;
-                ddlpracendtimePmMin.Items[0].Selected = true;
-                ddlpracstarttimeamHrs.Items[0].Selected = true;
-                ddlpracstarttimeamMin.Items[0].Selected = true;
-                ddlpracstarttimePmHrs.Items[0].Selected = true;
-                ddlpracstarttimePmMin.Items[0].Selected = true;
+                ddltheoryendtimeamHrs.SelectedIndex = 0;
+                ddltheoryendtimeamMin.SelectedIndex = 0;
+                ddlTheoryEndTimeHrsPm.SelectedIndex = 0;
+                ddlTheoryEndTimeMinPm.SelectedIndex = 0;
+                ddltheoryStartTimeamHrs.SelectedIndex = 0;
+                ddlTheoryStartTimeHrsPm.SelectedIndex = 0;
+                ddlTheoryStartTimeMinPm.SelectedIndex = 0;
+                ddltheoryStartTimeamMin.SelectedIndex = 0;
+                ddlpracendtimeamHrs.SelectedIndex = 0;
+                ddlpracendtimeamMin.SelectedIndex = 0;
+                ddlpracendtimePmHrs.SelectedIndex = 0;
+                ddlpracendtimePmMin.SelectedIndex = 0;
+                ddlpracstarttimeamHrs.SelectedIndex = 0;
+                ddlpracstarttimeamMin.SelectedIndex = 0;
+                ddlpracstarttimePmHrs.SelectedIndex = 0;
+                ddlpracstarttimePmMin.SelectedIndex = 0;
             }
         }
         else if (ddlExamType.SelectedItem.Text.ToString() == "Arear" && ddlExmType.SelectedItem.Text.ToString() == "All")
@@ -592,22 +592,22 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page, IRe
                 ddlpracstarttimePmMin.Enabled = true;
                 ddlpracendtimePmHrs.Enabled = true;
                 ddlpracendtimePmMin.Enabled = true;
-                ddltheoryendtimeamHrs.Items[0].Selected = true;
-                ddltheoryendtimeamMin.Items[0].Selected = true;
-                ddlTheoryEndTimeHrsPm.Items[0].Selected = true;
-                ddlTheoryEndTimeMinPm.Items[0].Selected = true;
-                ddltheoryStartTimeamHrs.Items[0].Selected = true;
-                ddlTheoryStartTimeHrsPm.Items[0].Selected = true;
-                ddlTheoryStartTimeMinPm.Items[0].Selected = true;
-                ddltheoryStartTimeamMin.Items[0].Selected = true;
-                ddlpracendtimeamHrs.Items[0].Selected = true;
-                ddlpracendtimeamMin.Items[0].Selected = true;
-                ddlpracendtimePmHrs.Items[0].Selected = true;
-                ddlpracendtimePmMin.Items[0].Selected = true;
-                ddlpracstarttimeamHrs.Items[0].Selected = true;
-                ddlpracstarttimeamMin.Items[0].Selected = true;
-                ddlpracstarttimePmHrs.Items[0].Selected = true;
-                ddlpracstarttimePmMin.Items[0].Selected = true;
+                ddltheoryendtimeamHrs.SelectedIndex = 0;
+                ddltheoryendtimeamMin.SelectedIndex = 0;
+                ddlTheoryEndTimeHrsPm.SelectedIndex = 0;
+                ddlTheoryEndTimeMinPm.SelectedIndex = 0;
+                ddltheoryStartTimeamHrs.SelectedIndex = 0;
+                ddlTheoryStartTimeHrsPm.SelectedIndex = 0;
+                ddlTheoryStartTimeMinPm.SelectedIndex = 0;
+                ddltheoryStartTimeamMin.SelectedIndex = 0;
+                ddlpracendtimeamHrs.SelectedIndex = 0;
+                ddlpracendtimeamMin.SelectedIndex = 0;
+                ddlpracendtimePmHrs.SelectedIndex = 0;
+                ddlpracendtimePmMin.SelectedIndex = 0;
+                ddlpracstarttimeamHrs.SelectedIndex = 0;
+                ddlpracstarttimeamMin.SelectedIndex = 0;
+                ddlpracstarttimePmHrs.SelectedIndex = 0;
+                ddlpracstarttimePmMin.SelectedIndex = 0;
             }
         }
         else
@@ -625,22 +625,22 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page, IRe
                 ddlpracstarttimePmMin.Enabled = true;
                 ddlpracendtimePmHrs.Enabled = true;
                 ddlpracendtimePmMin.Enabled = true;
-                ddltheoryendtimeamHrs.Items[0].Selected = true;
-                ddltheoryendtimeamMin.Items[0].Selected = true;
-                ddlTheoryEndTimeHrsPm.Items[0].Selected = true;
-                ddlTheoryEndTimeMinPm.Items[0].Selected = true;
-                ddltheoryStartTimeamHrs.Items[0].Selected = true;
-                ddlTheoryStartTimeHrsPm.Items[0].Selected = true;
-                ddlTheoryStartTimeMinPm.Items[0].Selected = true;
-                ddltheoryStartTimeamMin.Items[0].Selected = true;
-                ddlpracendtimeamHrs.Items[0].Selected = true;
-                ddlpracendtimeamMin.Items[0].Selected = true;
-                ddlpracendtimePmHrs.Items[0].Selected = true;
-                ddlpracendtimePmMin.Items[0].Selected = true;
-                ddlpracstarttimeamHrs.Items[0].Selected = true;
-                ddlpracstarttimeamMin.Items[0].Selected = true;
-                ddlpracstarttimePmHrs.Items[0].Selected = true;
-                ddlpracstarttimePmMin.Items[0].Selected = true;
+                ddltheoryendtimeamHrs.SelectedIndex = 0;
+                ddltheoryendtimeamMin.SelectedIndex = 0;
+                ddlTheoryEndTimeHrsPm.SelectedIndex = 0;
+                ddlTheoryEndTimeMinPm.SelectedIndex = 0;
+                ddltheoryStartTimeamHrs.SelectedIndex = 0;
+                ddlTheoryStartTimeHrsPm.SelectedIndex = 0;
+                ddlTheoryStartTimeMinPm.SelectedIndex = 0;
+                ddltheoryStartTimeamMin.SelectedIndex = 0;
+                ddlpracendtimeamHrs.SelectedIndex = 0;
+                ddlpracendtimeamMin.SelectedIndex = 0;
+                ddlpracendtimePmHrs.SelectedIndex = 0;
+                ddlpracendtimePmMin.SelectedIndex = 0;
+                ddlpracstarttimeamHrs.SelectedIndex = 0;
+                ddlpracstarttimeamMin.SelectedIndex = 0;
+                ddlpracstarttimePmHrs.SelectedIndex = 0;
+                ddlpracstarttimePmMin.SelectedIndex = 0;
             }
             else if (ddlExamStartType.SelectedItem.Text.ToString() == "Theory" && Convert.ToInt16(cbcount) == 0)
             {
@@ -653,22 +653,22 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page, IRe
                 ddlTheoryEndTimeMinPm.Enabled = true;
                 ddlTheoryStartTimeHrsPm.Enabled = true;
                 ddlTheoryStartTimeMinPm.Enabled = true;
-                ddltheoryendtimeamHrs.Items[0].Selected = true;
-                ddltheoryendtimeamMin.Items[0].Selected = true;
-                ddlTheoryEndTimeHrsPm.Items[0].Selected = true;
-                ddlTheoryEndTimeMinPm.Items[0].Selected = true;
-                ddltheoryStartTimeamHrs.Items[0].Selected = true;
-                ddlTheoryStartTimeHrsPm.Items[0].Selected = true;
-                ddlTheoryStartTimeMinPm.Items[0].Selected = true;
-                ddltheoryStartTimeamMin.Items[0].Selected = true;
-                ddlpracendtimeamHrs.Items[0].Selected = true;
-                ddlpracendtimeamMin.Items[0].Selected = true;
-                ddlpracendtimePmHrs.Items[0].Selected = true;
-                ddlpracendtimePmMin.Items[0].Selected = true;
-                ddlpracstarttimeamHrs.Items[0].Selected = true;
-                ddlpracstarttimeamMin.Items[0].Selected = true;
-                ddlpracstarttimePmHrs.Items[0].Selected = true;
-                ddlpracstarttimePmMin.Items[0].Selected = true;
+                ddltheoryendtimeamHrs.SelectedIndex = 0;
+                ddltheoryendtimeamMin.SelectedIndex = 0;
+                ddlTheoryEndTimeHrsPm.SelectedIndex = 0;
+                ddlTheoryEndTimeMinPm.SelectedIndex = 0;
+                ddltheoryStartTimeamHrs.SelectedIndex = 0;
+                ddlTheoryStartTimeHrsPm.SelectedIndex = 0;
+                ddlTheoryStartTimeMinPm.SelectedIndex = 0;
+                ddltheoryStartTimeamMin.SelectedIndex = 0;
+                ddlpracendtimeamHrs.SelectedIndex = 0;
+                ddlpracendtimeamMin.SelectedIndex = 0;
+                ddlpracendtimePmHrs.SelectedIndex = 0;
+                ddlpracendtimePmMin.SelectedIndex = 0;
+                ddlpracstarttimeamHrs.SelectedIndex = 0;
+                ddlpracstarttimeamMin.SelectedIndex = 0;
+                ddlpracstarttimePmHrs.SelectedIndex = 0;
+                ddlpracstarttimePmMin.SelectedIndex = 0;
             }
         }
     }

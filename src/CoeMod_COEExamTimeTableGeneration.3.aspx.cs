@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.Globalization;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -7,9 +9,42 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
 using DravanoDataAccess;
-using Insprotechsolution;
 public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
 {
+    DataSet ds = new DataSet();
+    DataAccess dt = new DataAccess();
+
+    /// <summary>
+    /// Runs the generator. A failure that it reports in errmsg leaves lblerror visible (and
+    /// empty, as errmsg already shows the message), so that no success alert follows.
+    /// </summary>
+    protected void Generate()
+    {
+        errmsg.Text = string.Empty;
+        errmsg.Visible = false;
+        btngenerateclicknewformat(this, EventArgs.Empty);
+        if (errmsg.Text != string.Empty)
+        {
+            lblerror.Text = string.Empty;
+            lblerror.Visible = true;
+        }
+    }
+
+    /// <summary>
+    /// Lists each date from the start date to the finish date (dd-MM-yyyy) in cblHolidays, in
+    /// date order, for the holidays to be ticked: the generator reads Items[n] as the n-th date.
+    /// </summary>
+    protected void txtExamDate_TextChanged(object sender, EventArgs e)
+    {
+        cblHolidays.Items.Clear();
+        DateTime start, finish;
+        if (!DateTime.TryParseExact(txtexamstartdate.Text.Trim(), "dd-MM-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out start)
+            || !DateTime.TryParseExact(txtExamFinishDate.Text.Trim(), "dd-MM-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out finish))
+            return;
+        for (DateTime day = start; day <= finish; day = day.AddDays(1))
+            cblHolidays.Items.Add(day.ToString("dd-MM-yyyy", CultureInfo.InvariantCulture));
+    }
+
     /// <summary>
     /// Checks the form in a fixed order and stops at the first failure, showing that message in
     /// lblerror. Generate runs only after every check passes. Each text box check is only for empty
@@ -281,7 +316,7 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
             {
                 // The alert is registered under this page's UniqueID, so it is added once per
                 // response and runs in the browser after the page loads.
-                ScriptManager.RegisterStartupScript(this, typeof(Page), this.UniqueID, "alert('Time Table Generated successfully')", true);
+                ScriptManager.RegisterStartupScript(this, typeof(Page), this.UniqueID, "alert('Time Table Generated successfully');", true);
             }
 
     }

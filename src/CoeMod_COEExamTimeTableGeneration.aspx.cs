@@ -9,7 +9,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
-using Gios.Pdf;
 using System.Drawing.Imaging;
 
 public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
@@ -321,17 +320,17 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
 
             if (count == 1)
             {
-                ScriptManager.RegisterStartupScript(this, typeof(Page), this.UniqueID, "alert('Saved Successfully')", true);
+                ScriptManager.RegisterStartupScript(this, typeof(Page), this.UniqueID, "alert('Saved Successfully');", true);
             }
             else if (count == 0)
             {
                 if (allot_subject == true)
                 {
-                    ScriptManager.RegisterStartupScript(this, typeof(Page), this.UniqueID, "alert('Please Allot The Subject And Then Proceed ')", true);
+                    ScriptManager.RegisterStartupScript(this, typeof(Page), this.UniqueID, "alert('Please Allot The Subject And Then Proceed ');", true);
                 }
                 else
                 {
-                    ScriptManager.RegisterStartupScript(this, typeof(Page), this.UniqueID, "alert('Please Set Proper Date and Settings ')", true);
+                    ScriptManager.RegisterStartupScript(this, typeof(Page), this.UniqueID, "alert('Please Set Proper Date and Settings ');", true);
                 }
             }
             hatSubJectCount.Clear();
