@@ -25,7 +25,7 @@ database() {
         # Reads month-first dates as SQL Server's us_english does.
         $admin -c "alter database coe set datestyle to 'ISO, MDY'"
     fi
-    PGPASSWORD=coe psql -qX -v ON_ERROR_STOP=1 -h 127.0.0.1 -U coe -d coe -f src/App_Data/schema.sql
+    PGPASSWORD=coe PGOPTIONS="-c client_min_messages=warning" psql -qX -v ON_ERROR_STOP=1 -h 127.0.0.1 -U coe -d coe -f src/App_Data/schema.sql
 }
 
 stop_host() {

@@ -142,6 +142,7 @@ public class GenerateTests
         // With the times set, the earlier message goes; with no settings for the mode, nothing is placed.
         page.Set("txtTheoryDurationpm", "3").Click("btnGenerate");
         Assert.Null(page.Label("errmsg"));
+        Assert.Null(page.Label("lblerror"));
         Assert.Contains("alert('Please Set Proper Date and Settings ');", page.Html);
     }
 }
