@@ -76,7 +76,7 @@ class PageClient
 
     public PageClient Click(string button)
     {
-        return Post(new Dictionary<string, string>(fields) { [button] = Attribute(Regex.Match(Html, "<input [^>]*name=\"" + button + "\"[^>]*>").Value, "value") });
+        return Post(new Dictionary<string, string>(fields) { [button] = Value(button) });
     }
 
     PageClient Post(Dictionary<string, string> form)
@@ -87,7 +87,7 @@ class PageClient
 
     public string Selected(string select)
     {
-        return SelectedOption(Select.Matches(Html).Cast<Match>().First(s => s.Groups[1].Value == select));
+        return SelectedOption(SelectTag(select));
     }
 
     /// <summary>The value of the option marked selected, else of the first, as a browser reads it.</summary>
@@ -99,7 +99,12 @@ class PageClient
 
     public bool Enabled(string select)
     {
-        return !Select.Matches(Html).Cast<Match>().First(s => s.Groups[1].Value == select).Groups[2].Value.Contains("disabled");
+        return !SelectTag(select).Groups[2].Value.Contains("disabled");
+    }
+
+    Match SelectTag(string select)
+    {
+        return Select.Matches(Html).Cast<Match>().First(s => s.Groups[1].Value == select);
     }
 
     /// <summary>The text of a label, or null when it is not rendered.</summary>
