@@ -62,8 +62,7 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
                     counti++;
                 }
             }
-            // With no session ticked, clSession.SelectedItem would be null, so the later session
-            // checks depend on this return.
+            // The session checks below ask of each session box whether it is ticked.
             if (counti < 1)
             {
                 lblerror.Text = "Select the Session";
@@ -157,7 +156,7 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
                  return;
              }
             // Regular - Theory - Regular - AM
-            if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "All" && ddlExmType.SelectedItem.Text.ToString() == "Theory" && clSession.SelectedItem.Text.ToString() == "AM-Regular" && txtTheoryDurationam.Text.ToString() == "")
+            if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "All" && clSession.Items.FindByText("AM-Regular").Selected && txtTheoryDurationam.Text.ToString() == "")
             {
                 lblerror.Text = "Select The Theory Time [AM]";
                 lblerror.Visible = true;
@@ -165,14 +164,14 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
             }
 
             // Regular - Theory - Arear - AM
-            if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "All" && ddlExmType.SelectedItem.Text.ToString() == "Theory" && clSession.SelectedItem.Text.ToString() == "AM-Arear" && txtTheoryDurationam.Text.ToString() == "")
+            if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "All" && clSession.Items.FindByText("AM-Arear").Selected && txtTheoryDurationam.Text.ToString() == "")
             {
                 lblerror.Text = "Select The Theory Time [AM]";
                 lblerror.Visible = true;
                 return;
             }
             // Regular - Practical - Regular- AM
-             if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "All" && ddlExmType.SelectedItem.Text.ToString() == "Practical" && clSession.SelectedItem.Text.ToString() == "AM-Regular" && txtpracdurationam.Text.ToString() == "")
+             if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "All" && clSession.Items.FindByText("AM-Regular").Selected && txtpracdurationam.Text.ToString() == "")
             {
                 lblerror.Text = "Select The Practical Time [AM]";
                 lblerror.Visible = true;
@@ -180,7 +179,7 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
             }
 
             // Regular - Practical - Regular - PM
-             if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "All" && ddlExmType.SelectedItem.Text.ToString() == "Practical" && clSession.SelectedItem.Text.ToString() == "PM-Regular" && txtpracdurationpm.Text.ToString() == "")
+             if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "All" && clSession.Items.FindByText("PM-Regular").Selected && txtpracdurationpm.Text.ToString() == "")
             {
                 lblerror.Text = "Select The Practical Time [PM]";
                 lblerror.Visible = true;
@@ -189,14 +188,14 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
 
               //Regular - Theory - Regular - AM
               
-            if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "All" && ddlExmType.SelectedItem.Text.ToString() == "Theory" && clSession.SelectedItem.Text.ToString() == "AM-Regular" && txtTheoryDurationam.Text.ToString() == "")
+            if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "All" && clSession.Items.FindByText("AM-Regular").Selected && txtTheoryDurationam.Text.ToString() == "")
             {
                 lblerror.Text = "Select The Theory Time [AM]";
                 lblerror.Visible = true;
                 return;
             }
               // Regular - Theory - Regular - PM
-            if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "All" && ddlExmType.SelectedItem.Text.ToString() == "Theory" && clSession.SelectedItem.Text.ToString() == "PM-Regular" && txtTheoryDurationpm.Text.ToString() == "")
+            if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "All" && clSession.Items.FindByText("PM-Regular").Selected && txtTheoryDurationpm.Text.ToString() == "")
             {
                 lblerror.Text = "Select The Theory Time [PM]";
                 lblerror.Visible = true;
@@ -206,7 +205,7 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
 
               // Arear - Theory - Arear - AM
 
-             if (ddlExamType.SelectedItem.Text.ToString() == "Arear" && ddlExmType.SelectedItem.Text.ToString() == "All" && ddlExmType.SelectedItem.Text.ToString() == "Theory" && clSession.SelectedItem.Text.ToString() == "AM-Arear" && txtTheoryDurationam.Text.ToString() == "")
+             if (ddlExamType.SelectedItem.Text.ToString() == "Arear" && ddlExmType.SelectedItem.Text.ToString() == "All" && clSession.Items.FindByText("AM-Arear").Selected && txtTheoryDurationam.Text.ToString() == "")
             {
                 lblerror.Text = "Select The Theory Time [AM]";
                 lblerror.Visible = true;
@@ -214,7 +213,7 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
             }
 
             // Arear - Theory - Arear - PM
-             if (ddlExamType.SelectedItem.Text.ToString() == "Arear" && ddlExmType.SelectedItem.Text.ToString() == "All" && ddlExmType.SelectedItem.Text.ToString() == "Theory" && clSession.SelectedItem.Text.ToString() == "PM-Arear" && txtTheoryDurationpm.Text.ToString() == "")
+             if (ddlExamType.SelectedItem.Text.ToString() == "Arear" && ddlExmType.SelectedItem.Text.ToString() == "All" && clSession.Items.FindByText("PM-Arear").Selected && txtTheoryDurationpm.Text.ToString() == "")
             {
                 lblerror.Text = "Select The Theory Time [PM]";
                 lblerror.Visible = true;
@@ -222,7 +221,7 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
             }
 
              //Arear - Practical - Arear - AM
-             if (ddlExamType.SelectedItem.Text.ToString() == "Arear" && ddlExmType.SelectedItem.Text.ToString() == "All" && ddlExmType.SelectedItem.Text.ToString() == "Practical" && clSession.SelectedItem.Text.ToString() == "AM-Arear" && txtpracdurationam.Text.ToString() == "")
+             if (ddlExamType.SelectedItem.Text.ToString() == "Arear" && ddlExmType.SelectedItem.Text.ToString() == "All" && clSession.Items.FindByText("AM-Arear").Selected && txtpracdurationam.Text.ToString() == "")
             {
                 lblerror.Text = "Select The Practical Time [AM]";
                 lblerror.Visible = true;
@@ -230,16 +229,16 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
             }
 
             //Arear - Practical - Arear - PM
-             if (ddlExamType.SelectedItem.Text.ToString() == "Arear" && ddlExmType.SelectedItem.Text.ToString() == "All" && ddlExmType.SelectedItem.Text.ToString() == "Practical" && clSession.SelectedItem.Text.ToString() == "PM-Arear" && txtpracdurationpm.Text.ToString() == "")
+             if (ddlExamType.SelectedItem.Text.ToString() == "Arear" && ddlExmType.SelectedItem.Text.ToString() == "All" && clSession.Items.FindByText("PM-Arear").Selected && txtpracdurationpm.Text.ToString() == "")
             {
-                lblerror.Text = "Select The Practical Time [AM]";
+                lblerror.Text = "Select The Practical Time [PM]";
                 lblerror.Visible = true;
                 return;
             }
 
 
              //Regular - Theory - Regular - AM
-             if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "Theory" && clSession.SelectedItem.Text.ToString() == "AM-Regular" && txtTheoryDurationam.Text.ToString() == "")
+             if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "Theory" && clSession.Items.FindByText("AM-Regular").Selected && txtTheoryDurationam.Text.ToString() == "")
              {
                  lblerror.Text = "Select The Theory Time [AM]";
                  lblerror.Visible = true;
@@ -248,7 +247,7 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
 
 
              //Regular - Theory - Regular - PM
-             if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "Theory" && clSession.SelectedItem.Text.ToString() == "PM-Regular" && txtTheoryDurationpm.Text.ToString() == "")
+             if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "Theory" && clSession.Items.FindByText("PM-Regular").Selected && txtTheoryDurationpm.Text.ToString() == "")
              {
                  lblerror.Text = "Select The Theory Time [PM]";
                  lblerror.Visible = true;
@@ -256,7 +255,7 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
              }
 
              //Regular - Practical - Regular - AM
-             if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "Practical" && clSession.SelectedItem.Text.ToString() == "AM-Regular" && txtpracdurationam.Text.ToString() == "")
+             if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "Practical" && clSession.Items.FindByText("AM-Regular").Selected && txtpracdurationam.Text.ToString() == "")
              {
                  lblerror.Text = "Select The Practical Time [AM]";
                  lblerror.Visible = true;
@@ -264,7 +263,7 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
              }
 
              //Regular - Practical - Regular - PM
-             if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "Practical" && clSession.SelectedItem.Text.ToString() == "PM-Regular" && txtpracdurationpm.Text.ToString() == "")
+             if (ddlExamType.SelectedItem.Text.ToString() == "Regular" && ddlExmType.SelectedItem.Text.ToString() == "Practical" && clSession.Items.FindByText("PM-Regular").Selected && txtpracdurationpm.Text.ToString() == "")
              {
                  lblerror.Text = "Select The Practical Time [PM]";
                  lblerror.Visible = true;
@@ -272,7 +271,7 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
              }
 
              //Arear - Theory - Arear - AM
-             if (ddlExamType.SelectedItem.Text.ToString() == "Arear" && ddlExmType.SelectedItem.Text.ToString() == "Theory" && clSession.SelectedItem.Text.ToString() == "AM-Arear" && txtTheoryDurationam.Text.ToString() == "")
+             if (ddlExamType.SelectedItem.Text.ToString() == "Arear" && ddlExmType.SelectedItem.Text.ToString() == "Theory" && clSession.Items.FindByText("AM-Arear").Selected && txtTheoryDurationam.Text.ToString() == "")
              {
                  lblerror.Text = "Select The Theory Time [AM]";
                  lblerror.Visible = true;
@@ -280,7 +279,7 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
              }
 
              //Arear - Theory - Arear - PM
-             if (ddlExamType.SelectedItem.Text.ToString() == "Arear" && ddlExmType.SelectedItem.Text.ToString() == "Theory" && clSession.SelectedItem.Text.ToString() == "PM-Arear" && txtTheoryDurationpm.Text.ToString() == "")
+             if (ddlExamType.SelectedItem.Text.ToString() == "Arear" && ddlExmType.SelectedItem.Text.ToString() == "Theory" && clSession.Items.FindByText("PM-Arear").Selected && txtTheoryDurationpm.Text.ToString() == "")
              {
                  lblerror.Text = "Select The Theory Time [PM]";
                  lblerror.Visible = true;
@@ -288,7 +287,7 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
              }
 
              //Arear - Practical - Arear -AM
-             if (ddlExamType.SelectedItem.Text.ToString() == "Arear" && ddlExmType.SelectedItem.Text.ToString() == "Practical" && clSession.SelectedItem.Text.ToString() == "AM-Arear" && txtpracdurationam.Text.ToString() == "")
+             if (ddlExamType.SelectedItem.Text.ToString() == "Arear" && ddlExmType.SelectedItem.Text.ToString() == "Practical" && clSession.Items.FindByText("AM-Arear").Selected && txtpracdurationam.Text.ToString() == "")
              {
                  lblerror.Text = "Select The Practical Time [AM]";
                  lblerror.Visible = true;
@@ -296,7 +295,7 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
              }
 
              // Arear - Practical - Arear - PM
-             if (ddlExamType.SelectedItem.Text.ToString() == "Arear" && ddlExmType.SelectedItem.Text.ToString() == "Practical" && clSession.SelectedItem.Text.ToString() == "PM-Arear" && txtpracdurationpm.Text.ToString() == "")
+             if (ddlExamType.SelectedItem.Text.ToString() == "Arear" && ddlExmType.SelectedItem.Text.ToString() == "Practical" && clSession.Items.FindByText("PM-Arear").Selected && txtpracdurationpm.Text.ToString() == "")
              {
                  lblerror.Text = "Select The Practical Time [PM]";
                  lblerror.Visible = true;

@@ -131,6 +131,13 @@ public class GenerateTests
         Assert.Equal("Select The Theory Time [AM]", page.Label("lblerror"));
         page = Form("02-11-2026", "02-11-2026").Set("txtpracdurationpm", "").Click("btnGenerate");
         Assert.Equal("Select The Practical Time [PM]", page.Label("lblerror"));
+        // Arear with all papers: the ticked session's practical time.
+        page.Set("ddlExamType", "Arear").Tick("clSession", 0, false).Tick("clSession", 3).PostBack("clSession$3").Click("btnGenerate");
+        Assert.Equal("Select The Practical Time [PM]", page.Label("lblerror"));
+        // Regular practicals in both sessions: the afternoon's time too.
+        page.Set("ddlExamType", "Regular").Set("ddlExmType", "Practical").Tick("clSession", 3, false).Tick("clSession", 0).Tick("clSession", 1)
+            .PostBack("clSession$1").Click("btnGenerate");
+        Assert.Equal("Select The Practical Time [PM]", page.Label("lblerror"));
         // The generator's own checks: the message in errmsg and no success alert after it.
         page.Set("ddlExamType", "Regular").Set("ddlExmType", "Theory").Set("txtpracdurationpm", "3").Set("txtTheoryDurationam", "")
             .Tick("clSession", 0, false).Tick("clSession", 1).PostBack("clSession$1").Click("btnGenerate");
