@@ -93,6 +93,16 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page, IRe
                 lblerror.Visible = true;
                 txtSession.Focus();
             }
+            else
+            {
+                lblerror.Visible = false;
+            }
+        }
+        else if (cbcount == 1 && clSession.Items[2].Selected != true && ddlExamType.SelectedItem.Text.ToString() == "All" && ddlExmType.SelectedItem.Text.ToString() == "All")
+        {
+            lblerror.Text = "Select The Session Correctly";
+            lblerror.Visible = true;
+            txtSession.Focus();
         }
         else
         {
