@@ -13,12 +13,10 @@ using System.Drawing.Imaging;
 
 public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
 {
-    #region NEW ADDED Dec 1st Begin
     protected void btngenerateclicknewformat(object sender, EventArgs e)
     {
         try
         {
-            Hashtable hatSubJectCount = new Hashtable();
             bool allot_subject = false;
             int count = 0;
             int i = 0;
@@ -109,11 +107,10 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
                     cellcoutnt++;
                     i++;
                     string day = "DAY " + i;
-                    DataView getViewtime = new DataView();
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         ds.Tables[0].DefaultView.RowFilter = "day='" + day + "'";
-                        getViewtime = ds.Tables[0].DefaultView;
+                        DataView getViewtime = ds.Tables[0].DefaultView;
                         if (getViewtime.Count > 0)
                         {
                             for (int ision = 0; ision < 2; ision++)
@@ -126,16 +123,14 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
                                     if (ision == 0)
                                     {
                                         mn = "F.N";
-                                        string[] fnsem = getViewtime[k]["FN"].ToString().Split(new Char[] { ',' });
-                                        fnan = fnsem;
+                                        fnan = getViewtime[k]["FN"].ToString().Split(new Char[] { ',' });
                                         stime1 = ddltheoryStartTimeamHrs.SelectedItem.ToString() + ":" + ddltheoryStartTimeamMin.SelectedItem.ToString() + "AM";
                                         etime1 = ddltheoryendtimeamHrs.SelectedItem.ToString() + ":" + ddltheoryendtimeamMin.SelectedItem.ToString() + ddltheoryendtimeampm.SelectedItem.ToString();
                                     }
                                     else if (ision == 1)
                                     {
                                         mn = "A.N";
-                                        string[] ansem = getViewtime[k]["AN"].ToString().Split(new Char[] { ',' });
-                                        fnan = ansem;
+                                        fnan = getViewtime[k]["AN"].ToString().Split(new Char[] { ',' });
                                         stime1 = ddlTheoryStartTimeHrsPm.SelectedItem.ToString() + ":" + ddlTheoryStartTimeMinPm.SelectedItem.ToString() + "PM";
                                         etime1 = ddlTheoryEndTimeHrsPm.SelectedItem.ToString() + ":" + ddlTheoryEndTimeMinPm.SelectedItem.ToString() + "PM";
                                     }
@@ -254,11 +249,9 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
                                                                                         {
                                                                                             string examttgen = "if not exists(select * from exmtt where degree_code='" + degree1.ToString() + "' and batchFrom='" + batch1.ToString() + "' and Semester='" + semesters1.ToString() + "' and Exam_Month='" + ddlMonth.SelectedValue + "' and Exam_year='" + ddlYear.SelectedItem.Text + "' and exam_type='univ') insert into exmtt(degree_code,batchFrom,batchTo,Exam_month,Exam_year,exam_type,Semester) values('" + degree1.ToString() + "','" + batch1.ToString() + "','" + batch1.ToString() + "','" + ddlMonth.SelectedValue + "','" + ddlYear.SelectedItem.Text + "','univ','" + semesters1.ToString() + "') select * from exmtt where degree_code='" + degree1.ToString() + "' and batchFrom='" + batch1.ToString() + "' and Semester='" + semesters1.ToString() + "'  and Exam_Month='" + ddlMonth.SelectedValue + "' and Exam_year='" + ddlYear.SelectedItem.Text + "' and exam_type='univ'";
                                                                                             dt.update_method_wo_parameter(examttgen, "text");
-                                                                                            DataSet dsexamtt = new DataSet();
-                                                                                            dsexamtt = dt.select_method_wo_parameter(examttgen, "text");
+                                                                                            DataSet dsexamtt = dt.select_method_wo_parameter(examttgen, "text");
                                                                                             if (dsexamtt.Tables[0].Rows.Count > 0)
                                                                                             {
-                                                                                                string examcode = dsexamtt.Tables[0].Rows[0]["exam_code"].ToString();
                                                                                                 count = 1;
                                                                                                 string minsave = "if exists(select * from exmtt_det where subject_no='" + subjectno11.ToString() + "' and exam_date='" + sdate + "'and exam_session='" + mn + "' and exam_code='" + dsexamtt.Tables[0].Rows[0]["exam_code"].ToString() + "' and coll_code='" + Session["collegecode"] + "' and exam_type='Univ')update exmtt_det set subject_no='" + subjectno11.ToString() + "' , start_time='" + stime1 + "' , end_time='" + etime1 + "' , exam_date='" + sdate + "', exam_session='" + mn + "' , exam_code='" + dsexamtt.Tables[0].Rows[0]["exam_code"].ToString() + "' , coll_code='" + Session["collegecode"] + "' , exam_type='Univ' where subject_no='" + subjectno11.ToString() + "' and exam_date='" + sdate + "'and exam_session='" + mn + "' and exam_code='" + dsexamtt.Tables[0].Rows[0]["exam_code"].ToString() + "' and coll_code='" + Session["collegecode"] + "' and exam_type='Univ' else insert into exmtt_det(subject_no, start_time, end_time, exam_date, exam_session, exam_code, coll_code, exam_type) values('" + subjectno11.ToString() + "' ,'" + stime1 + "' ,'" + etime1 + "' ,'" + sdate + "','" + mn + "' ,'" + dsexamtt.Tables[0].Rows[0]["exam_code"].ToString() + "' ,'" + Session["collegecode"] + "' ,'Univ')";
                                                                                                 dt.update_method_wo_parameter(minsave, "text");
@@ -282,11 +275,9 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
                                                                             {
                                                                                 string examttgen = "if not exists(select * from exmtt where degree_code='" + degree.ToString() + "' and batchFrom='" + batch.ToString() + "' and Semester='" + semesters.ToString() + "' and Exam_Month='" + ddlMonth.SelectedValue + "' and Exam_year='" + ddlYear.SelectedItem.Text + "' and exam_type='univ') insert into exmtt(degree_code,batchFrom,batchTo,Exam_month,Exam_year,exam_type,Semester) values('" + degree.ToString() + "','" + batch.ToString() + "','" + batch.ToString() + "','" + ddlMonth.SelectedValue + "','" + ddlYear.SelectedItem.Text + "','univ','" + semesters.ToString() + "') select * from exmtt where degree_code='" + degree.ToString() + "' and batchFrom='" + batch.ToString() + "' and Semester='" + semesters.ToString() + "'  and Exam_Month='" + ddlMonth.SelectedValue + "' and Exam_year='" + ddlYear.SelectedItem.Text + "' and exam_type='univ'";
                                                                                 dt.update_method_wo_parameter(examttgen, "text");
-                                                                                DataSet dsexamtt = new DataSet();
-                                                                                dsexamtt = dt.select_method_wo_parameter(examttgen, "text");
+                                                                                DataSet dsexamtt = dt.select_method_wo_parameter(examttgen, "text");
                                                                                 if (dsexamtt.Tables[0].Rows.Count > 0)
                                                                                 {
-                                                                                    string examcode = dsexamtt.Tables[0].Rows[0]["exam_code"].ToString();
                                                                                     count = 1;
                                                                                     string minsave = "if exists(select * from exmtt_det where subject_no='" + subjectno1.ToString() + "' and exam_date='" + sdate + "'and exam_session='" + mn + "' and exam_code='" + dsexamtt.Tables[0].Rows[0]["exam_code"].ToString() + "' and coll_code='" + Session["collegecode"] + "' and exam_type='Univ')update exmtt_det set subject_no='" + subjectno1.ToString() + "' , start_time='" + stime1 + "' , end_time='" + etime1 + "' , exam_date='" + sdate + "', exam_session='" + mn + "' , exam_code='" + dsexamtt.Tables[0].Rows[0]["exam_code"].ToString() + "' , coll_code='" + Session["collegecode"] + "' , exam_type='Univ' where subject_no='" + subjectno1.ToString() + "' and exam_date='" + sdate + "'and exam_session='" + mn + "' and exam_code='" + dsexamtt.Tables[0].Rows[0]["exam_code"].ToString() + "' and coll_code='" + Session["collegecode"] + "' and exam_type='Univ' else insert into exmtt_det(subject_no, start_time, end_time, exam_date, exam_session, exam_code, coll_code, exam_type) values('" + subjectno1.ToString() + "' ,'" + stime1 + "' ,'" + etime1 + "' ,'" + sdate + "','" + mn + "' ,'" + dsexamtt.Tables[0].Rows[0]["exam_code"].ToString() + "' ,'" + Session["collegecode"] + "' ,'Univ')";
                                                                                     dt.update_method_wo_parameter(minsave, "text");
@@ -333,8 +324,6 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
                     ScriptManager.RegisterStartupScript(this, typeof(Page), this.UniqueID, "alert('Please Set Proper Date and Settings ');", true);
                 }
             }
-            hatSubJectCount.Clear();
-            hatSubJectCount = null;
         }
         catch (Exception ex)
         {
@@ -342,5 +331,4 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page
             errmsg.Text = ex.ToString();
         }
     }
-    #endregion
 }
