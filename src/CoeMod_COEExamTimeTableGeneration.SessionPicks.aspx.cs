@@ -582,7 +582,7 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page, IRe
                     ddlpracendtimePmMin.Enabled = true;
                 }
             }
-            else if (Convert.ToInt16(cbcount) == 0)
+            else if (cbcount == 0)
             {
                 ddltheoryendtimeamHrs.Enabled = true;
                 ddltheoryStartTimeamHrs.Enabled = true;
@@ -624,7 +624,7 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page, IRe
         {
             // In every other type combination, an empty selection re-enables only the chosen
             // family, but the pickers of both families are reset to their first item.
-            if (ddlExamStartType.SelectedItem.Text.ToString() == "Practical" && Convert.ToInt16(cbcount) == 0)
+            if (ddlExamStartType.SelectedItem.Text.ToString() == "Practical" && cbcount == 0)
             {
                 ddlpracendtimeAmPm.Enabled = true;
                 ddlpracendtimeamHrs.Enabled = true;
@@ -652,7 +652,7 @@ public partial class CoeMod_COEExamTimeTableGeneration : System.Web.UI.Page, IRe
                 ddlpracstarttimePmHrs.SelectedIndex = 0;
                 ddlpracstarttimePmMin.SelectedIndex = 0;
             }
-            else if (ddlExamStartType.SelectedItem.Text.ToString() == "Theory" && Convert.ToInt16(cbcount) == 0)
+            else if (ddlExamStartType.SelectedItem.Text.ToString() == "Theory" && cbcount == 0)
             {
                 ddltheoryendtimeamHrs.Enabled = true;
                 ddltheoryStartTimeamHrs.Enabled = true;
